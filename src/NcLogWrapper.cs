@@ -49,27 +49,18 @@ namespace NcLogWrapper
 		{
 			InitializeComponent();
 
-			// Auto convert.
-			autoRunCheckBox.Checked = NcLog.Converter.settings.AutoRun;
-			// The auto conversion runs before the server lists are bound, so its
-			// LastSelectedServer update reads serverComboBox.Text while the box is still empty.
-			if (autoRunCheckBox.Checked == true)
-			{
-				OkButton_Click(null, null);
-			}
-			
-			// Initialize active servers.
-			string[] TempServerList = new string[NcLog.Converter.settings.ServerList.Count];
-			// ActiveServerList is a separate copy of the saved list. Add and remove change only
-			// this copy until Save assigns it back, so Undo can rebind the saved list.
-			NcLog.Converter.settings.ServerList.CopyTo(TempServerList, 0);
-			ActiveServerList.AddRange(TempServerList);
-			
 			// Retrieves settings from NcLog class.
 			RetrieveSettings();
 			
 			// Excplicitly set last used server value.
 			serverComboBox.Text = NcLog.Converter.settings.LastSelectedServer;
+
+			// Auto convert.
+			autoRunCheckBox.Checked = NcLog.Converter.settings.AutoRun;
+			if (autoRunCheckBox.Checked == true)
+			{
+				OkButton_Click(null, null);
+			}
 		}
 
 		/// ------------------------------
@@ -361,6 +352,14 @@ namespace NcLogWrapper
 		/// ------------------------------
 		private void RetrieveSettings()
 		{
+			// Initialize active servers.
+			string[] TempServerList = new string[NcLog.Converter.settings.ServerList.Count];
+			// ActiveServerList is a separate copy of the saved list. Add and remove change only
+			// this copy until Save stores a copy of it, so Undo can rebind the saved list.
+			NcLog.Converter.settings.ServerList.CopyTo(TempServerList, 0);
+			ActiveServerList.Clear();
+			ActiveServerList.AddRange(TempServerList);
+			
 			// Servers.
 			serverComboBox.DataSource = serverConfigComboBox.DataSource = NcLog.Converter.settings.ServerList;
 			
@@ -460,9 +459,8 @@ namespace NcLogWrapper
 		/// ------------------------------
 		private void undoButton_Click(object sender, System.EventArgs e)
 		{
-			// Unbinding first forces the combo boxes to reload from the saved list. Edits to
-			// ActiveServerList that were never saved are not discarded; they show again on the
-			// next add or remove.
+			// Unbinding first forces the combo boxes to reload from the saved list, and
+			// RetrieveSettings makes ActiveServerList a copy of it again, so unsaved edits are gone.
 			serverComboBox.DataSource = serverConfigComboBox.DataSource = null;
 			RetrieveSettings();
 			WriteToInfoTextBox("Retrieved Settings.");
@@ -478,9 +476,13 @@ namespace NcLogWrapper
 			// ends in a backslash when it comes from the browse dialog.
 			NcLog.Converter.settings.LogDirectory = NcLog.Converter.settings.NeocronDirectory + "logs\\";
 			NcLog.Converter.settings.PhraseListPath = phraseListPathTextBox.Text;
-			// From here on the settings hold the same collection the combo boxes are bound to.
-			// Later add and remove calls therefore change the settings object directly.
-			NcLog.Converter.settings.ServerList = ActiveServerList;
+			// The settings hold a copy, so later add and remove calls change only ActiveServerList.
+			NcLog.Converter.settings.ServerList = new StringCollection();
+			foreach (string Server in ActiveServerList)
+			{
+				NcLog.Converter.settings.ServerList.Add(Server);
+			}
+			NcLog.Converter.settings.AutoRun = autoRunCheckBox.Checked;
 
 			// Phw.. finally save everything :)
 			NcLog.Converter.settings.Save();
