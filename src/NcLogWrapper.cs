@@ -439,6 +439,7 @@ namespace NcLogWrapper
 			if (serverComboBox.Text != NcLog.Converter.settings.LastSelectedServer)
 			{
 				NcLog.Converter.settings.LastSelectedServer = serverComboBox.Text;
+				NcLog.Converter.settings.Save();
 			}
 
 			// Restore Cursor.

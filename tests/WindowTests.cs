@@ -103,11 +103,15 @@ namespace NcLogWrapper.Tests
 		{
 			Start(false, "phrases.config");
 			File.WriteAllText(RawLog, "a lol b\n");
+			Find<ComboBox>("serverComboBox").SelectedIndex = 0;
 			Press("okButton");
+			// The raw log is the last session's, so it goes to the server played last.
 			Assert.Equal(new string[] { "a laughing b" }, File.ReadAllLines(ConvertedLog));
 			Assert.False(File.Exists(RawLog));
 			Assert.Contains("Conversion took 1 second.", Find<TextBox>("infoTextBox").Text);
 			Assert.Equal("&Finish", Find<Button>("okButton").Text);
+			// The chosen server is stored, so a new start shows it.
+			Assert.Equal("Titan", Settings.Load().LastSelectedServer);
 		}
 
 		[Fact]
