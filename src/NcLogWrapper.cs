@@ -516,8 +516,7 @@ namespace NcLogWrapper
 		{
 			FolderBrowserDialog dlg = new FolderBrowserDialog();
 			
-			DialogResult Result = dlg.ShowDialog();
-			if (Result == DialogResult.OK)
+			if (dlg.ShowDialog() == DialogResult.OK)
 			{
 				neocronDirectoryTextBox.Text = NcLog.Settings.AppendBackslash(dlg.SelectedPath);
 				// This rebuilds the log path in the same way Save does, so the displayed path
@@ -537,8 +536,7 @@ namespace NcLogWrapper
 			dlg.InitialDirectory = NcLog.Converter.settings.LogDirectory;
 			dlg.Filter = "PhraseConfig files (*.config)|*.config|XML files (*.xml)|*.xml|All files (*.*)|*.*";
 			
-			DialogResult Result = dlg.ShowDialog();
-			if (Result == DialogResult.OK)
+			if (dlg.ShowDialog() == DialogResult.OK)
 			{
 				phraseListPathTextBox.Text = dlg.FileName;
 			}
