@@ -52,7 +52,7 @@ namespace NcLogWrapper
 			// Retrieves settings from NcLog class.
 			RetrieveSettings();
 			
-			// Excplicitly set last used server value.
+			// Explicitly set last used server value.
 			serverComboBox.Text = NcLog.Converter.settings.LastSelectedServer;
 
 			// Auto convert.
@@ -415,7 +415,7 @@ namespace NcLogWrapper
 						okButton.Text = "&Finish";
 						okStatus = okButtonState.Finish;
 					}
-					// After his, the 'OK' button is used for conversion.
+					// After this, the 'OK' button is used for conversion.
 					else
 					{
 						WriteToInfoTextBox("Second conversion finished. You may 'Quit' now.");
